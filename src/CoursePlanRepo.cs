@@ -342,7 +342,27 @@ namespace DAL.Training.Repositories
                         .ToList();
         }
 
+        /// <summary>
+        /// The codes of the employees that the given sections, positions and levels cover, by the
+        /// rules of the plan-code overload.
+        /// </summary>
+        public List<int> GetEmployeesCodeByPositionsAndLevelsAndSections(List<int> sectionCodes, List<int> positionCodes, List<byte> levelCodes)
+        {
+            List<int> statusList = [];
+            using (IDbConnection dbConnection = new SqlConnection(_context.Database.GetConnectionString()))
+            {
+                statusList = dbConnection.Query<int>($"SELECT HRStatusCode from HRStatus where HRActive=1").ToList();
+            }
 
+            return _context.Employees
+                        .WhereIf(sectionCodes.Any(), p => sectionCodes.Contains(p.SectionCode))
+                        .WhereIf(positionCodes.Any(), p => positionCodes.Contains(p.PositionCode))
+                        .WhereIf(levelCodes.Any(), p => levelCodes.Contains((byte)p.LevelCode))
+                        .Where(p =>
+                                 (AppConfiguration.CountryCode == "EG") ? p.Active == 1 : statusList.Contains(p.HRStatusCode!.Value))
+                        .Select(p => p.EmployeeCode)
+                        .ToList();
+        }
 
 
         public PagingResult<CoursePlan> GetPagedSearch(SearchCoursePlanRegistrationDto search)
