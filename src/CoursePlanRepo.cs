@@ -248,12 +248,11 @@ namespace DAL.Training.Repositories
                 var forAllCompanyList = result.Where(p => p.IsForAllCompany).ToList();
                 var employeeCodesOfManagerList = GetEmployeeCodesByManagerUserCode(search.ManagerUserCode!.Value);
 
-                // The three lists are concatenated without removing duplicates. A plan flagged
-                // both company-wide and for matching employees appears twice.
-                var forEmployeeList = result.Where(p => p.IsDependOnEmployee && p.CoursePlanEmployees.Select(x => x.EmployeeCode).Intersect(employeeCodesOfManagerList).Any()).ToList();
+                // Company-wide plans come in once, through the first list only.
+                var forEmployeeList = result.Where(p => !p.IsForAllCompany && p.IsDependOnEmployee && p.CoursePlanEmployees.Select(x => x.EmployeeCode).Intersect(employeeCodesOfManagerList).Any()).ToList();
                 // One employee query runs per plan here, after the whole search result has been
                 // loaded into memory.
-                var notForEmployeeList = result.Where(p => !p.IsDependOnEmployee && GetEmployeesCodeByPositionsAndLevelsAndSections(p.CoursePlanSections.Select(x => x.SectionCode).ToList(), p.CoursePlanPositions.Select(x => x.PositionCode).ToList(), p.CoursePlanLevels.Select(x => x.LevelCode).ToList()).ToList().Intersect(employeeCodesOfManagerList).Any()).ToList();
+                var notForEmployeeList = result.Where(p => !p.IsForAllCompany && !p.IsDependOnEmployee && GetEmployeesCodeByPositionsAndLevelsAndSections(p.CoursePlanSections.Select(x => x.SectionCode).ToList(), p.CoursePlanPositions.Select(x => x.PositionCode).ToList(), p.CoursePlanLevels.Select(x => x.LevelCode).ToList()).ToList().Intersect(employeeCodesOfManagerList).Any()).ToList();
 
                 var all = new List<CoursePlan>();
                 all.AddRange(forAllCompanyList);
