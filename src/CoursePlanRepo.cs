@@ -139,7 +139,7 @@ namespace DAL.Training.Repositories
                 addedCoursePlanOutLines.ToList().ForEach(p =>
                 {
                     Guid NewCode = Guid.NewGuid();
-                    addedCoursePlanOutLines.Where(x => x.ParentCode == p.CoursePlanOutLineCode).ToList().ForEach(x => x.ParentCode = NewCode);
+                    addedCoursePlanOutLines.Concat(dbCoursePlan.CoursePlanOutLines).Where(x => x.ParentCode == p.CoursePlanOutLineCode).ToList().ForEach(x => x.ParentCode = NewCode);
 
                     p.CoursePlanOutLineCode = NewCode;
                 });

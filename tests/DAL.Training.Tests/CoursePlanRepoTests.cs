@@ -114,7 +114,7 @@ namespace DAL.Training.Tests
             edit.CoursePlanCode = code;
             edit.Status = 2;
             edit.Audit = new CreateModify { CreatedBy = 9, ModifiedBy = 2 };
-            edit.CoursePlanOutLines = [new() { CoursePlanOutLineCode = kept, CoursePlanCode = code, Name = "renamed" }, new() { CoursePlanOutLineCode = added, CoursePlanCode = code, Name = "new" }];
+            edit.CoursePlanOutLines = [new() { CoursePlanOutLineCode = kept, CoursePlanCode = code, Name = "renamed", ParentCode = added }, new() { CoursePlanOutLineCode = added, CoursePlanCode = code, Name = "new" }];
             edit.CoursePlanSections = [new() { CoursePlanCode = code, SectionCode = 6 }];
             Use(r => { r.Edit(edit); return 0; });
 
@@ -123,6 +123,7 @@ namespace DAL.Training.Tests
             Assert.Equal((Created, 1, 2, (byte)2), (stored.Audit.CreationDate, stored.Audit.CreatedBy, stored.Audit.ModifiedBy, stored.Status));
             Assert.Equal(["new", "renamed"], stored.CoursePlanOutLines.Select(p => p.Name).Order());
             Assert.DoesNotContain(stored.CoursePlanOutLines, p => p.CoursePlanOutLineCode == added);
+            Assert.Equal(stored.CoursePlanOutLines.Single(p => p.Name == "new").CoursePlanOutLineCode, stored.CoursePlanOutLines.Single(p => p.Name == "renamed").ParentCode);
             Assert.Equal(1, Assert.Single(stored.CoursePlanMedias).CourseMediaCode);
             Assert.Empty(stored.CoursePlanPositions);
             Assert.Equal(6, Assert.Single(stored.CoursePlanSections).SectionCode);
