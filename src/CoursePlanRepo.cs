@@ -80,7 +80,7 @@ namespace DAL.Training.Repositories
                 entity.CoursePlanOutLines.Where(p => p.ParentCode == Guid.Empty).ToList().ForEach(p => p.ParentCode = null);
                 // Outlines take their audit values from the plan's audit, filled into a new
                 // CreateModify for each row.
-                entity.CoursePlanOutLines.ToList().ForEach(p => p.Audit = SharedKernel.Global.Entities.CreateModify.FillAuditProperty(entity.Audit, new SharedKernel.Global.Entities.CreateModify()));
+                entity.CoursePlanOutLines.ToList().ForEach(p => p.Audit = CreateModify.FillAuditProperty(entity.Audit, new CreateModify()));
 
                 _context.CoursePlanOutLines.AddRange(entity.CoursePlanOutLines);
             }
