@@ -6,7 +6,7 @@ using DAL.Training.Model;
 using DAL.Training.Repositories;
 using DALTATO.Dapper;
 
-// The caller's part: settings at the start, a context on the SQLite file, the rows that the jobs read.
+// The caller's part: settings at the start, a context on the SQLite file, the rows that the calls read.
 string path = args.Length > 0 ? args[0] : Path.Combine(Path.GetTempPath(), "training-example.db");
 ConnectionManager.BranchConnectionString = $"Data Source={path}";
 AppConfiguration.CountryCode = "SA";

@@ -49,14 +49,14 @@ namespace DAL.Training.Tests
         }
 
         /// <summary>
-        /// Runs one job on a new context and saves it, as a caller does.
+        /// Runs one repository call on a new context and saves it, as a caller does.
         /// </summary>
-        private T Use<T>(Func<CoursePlanRepo, T> job)
+        private T Use<T>(Func<CoursePlanRepo, T> call)
         {
             var context = NewContext();
             using (var repo = new CoursePlanRepo(context))
             {
-                T result = job(repo);
+                T result = call(repo);
                 context.SaveChanges();
                 return result;
             }
